@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class EnemyAI : MonoBehaviour {
+	public bool isChasing;
+	public float seeDistance = 50;
+	// Use this for initialization
+	public void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	public void Update () {
+		
+		GameObject[] playerObject = null;
+		playerObject = GameObject.FindGameObjectsWithTag("Player");
+		// Throws when no object is tagged Player, since element 0 is read without a check.
+		GameObject player = playerObject[0];
+		float distance = Vector3.Distance(player.transform.position, transform.position);
+		// Exactly seeDistance counts as out of range.
+		if(distance < seeDistance){
+			
+			isChasing = true;
+		}
+		else{
+			
+			isChasing = false;
+		}
+	}
+}

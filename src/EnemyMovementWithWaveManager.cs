@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Moves an enemy to its spawn point, then enables its ray point and LookTowards.
+/// </summary>
+[Serializable]
+public class EnemyMovementWithWaveManager : MonoBehaviour
+{
+    public GameObject TargetSpawnPoint;
+    public float Speed;
+
+    public GameObject RayPointRef;
+    private LookTowards LookTowardsRef;
+
+    [HideInInspector]
+    public bool EnemyStatus = false;
+
+    public virtual void Start()
+    {
+        this.LookTowardsRef = gameObject.GetComponent<LookTowards>();
+        // Scaled once by the first frame's delta, so the step per frame stays fixed: speed 5 at
+        // 0.02 s moves 0.1 units a frame.
+        Speed *= Time.deltaTime;
+        EnemyStatus = false;
+
+    }
+
+    public virtual void Update()
+    {
+        Vector3 distance = transform.position - TargetSpawnPoint.transform.position;
+
+        // MoveTowards never overshoots, so the enemy ends at an exact zero distance.
+        if (distance == new Vector3(0f, 0f, 0f))
+        {
+            EnemyStatus = true;
+            if (RayPointRef != null)
+            {
+                RayPointRef.SetActive(EnemyStatus);
+                LookTowardsRef.enabled = EnemyStatus;
+
+            }
+        }
+        else if (distance == new Vector3(0f, 0f, 0f) || EnemyStatus == true)
+        {
+            RayPointRef.SetActive(EnemyStatus);
+            LookTowardsRef.enabled = EnemyStatus;
+        }
+        else
+        {
+            EnemyStatus = false;
+            RayPointRef.SetActive(EnemyStatus);
+            LookTowardsRef.enabled = EnemyStatus;
+            transform.position = Vector3.MoveTowards(transform.position, TargetSpawnPoint.transform.position, Speed);
+
+        }
+    }
+
+    public virtual void Main() { }
+}

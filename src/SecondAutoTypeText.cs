@@ -1,0 +1,44 @@
+using Boo.Lang.Runtime;
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Types out the GUIText's starting text one character at a time.
+/// </summary>
+[Serializable]
+public class SecondAutoTypeText : MonoBehaviour
+{
+    public float letterPause = 0.2f;
+    public AudioClip sound;
+    private string Char;
+
+    public virtual void Start()
+    {
+        // The text is captured before clearing, so it must be set in the scene; empty text types
+        // nothing.
+        this.Char = this.guiText.text;
+        this.guiText.text = String.Empty;
+        this.StartCoroutine(this.TypeText());
+    }
+
+    public virtual IEnumerator TypeText()
+    {
+
+        var index = 0;
+        var letters = this.Char.ToCharArray();
+        var letterCount = letters.Length;
+        while (index < letterCount)
+        {
+            var x = letters[index];
+            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, x);
+            // Playing the sound needs an AudioSource on this object.
+            if (this.sound)
+                this.audio.PlayOneShot(this.sound);
+            yield return new WaitForSeconds(this.letterPause);
+            ++index;
+        }
+    }
+
+    public virtual void Main() { }
+}
