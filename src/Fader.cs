@@ -16,7 +16,11 @@ public class Fader : MonoBehaviour
 	}
 	
 	
-	public virtual void  Update (){}
+	public virtual void  Update ()
+	{
+		if( sceneStarting )
+			StartScene();
+	}
 	
 	public virtual void FadeToClear()
 	{

@@ -37,12 +37,9 @@ public class PlayerHealth : MonoBehaviour {
 	}
 	public void ChangeHealthbarImage()
 	{
-		// Drops the last character of the health text to pick a texture, so a health of 100 gives
-		// index 10 and 90 gives index 9; this only indexes correctly when health is a multiple of
-		// ten and the array holds enough entries.
-		string healthNo = health.ToString();
-		healthNo = healthNo.Remove(healthNo.Length-1);
-		((GUITexture)healthBar.gameObject.GetComponent(typeof(GUITexture))).guiTexture.texture = healthBarList[int.Parse(healthNo)];
+		// The tens of health pick the texture: 100 gives index 10, 95 gives 9 and 9 gives 0, so the
+		// array needs eleven entries.
+		((GUITexture)healthBar.gameObject.GetComponent(typeof(GUITexture))).guiTexture.texture = healthBarList[(int)health / 10];
 		
 		
 	}

@@ -60,6 +60,8 @@ public class WaveManager : MonoBehaviour
 
     public virtual IEnumerator AllEnemiesDied()
     {
+        // Polling stops here, so one cleared wave is closed once; NextWave turns it back on.
+        spawnenable = false;
         // Short pause before the wave is closed and the next one is set up.
         yield return new WaitForSeconds(0.5f);
         this.ActionToPerformAfterWaveOver(true);
@@ -68,8 +70,6 @@ public class WaveManager : MonoBehaviour
     public virtual void ActionToPerformAfterWaveOver(bool waveStatus)
     {
         isWaveComplete = waveStatus;
-        // Polling stops here; NextWave turns it back on.
-        spawnenable = false;
         this.Waves[WaveNum].SetActive(false);
         this.OnCompleteAction();
 
@@ -90,14 +90,14 @@ public class WaveManager : MonoBehaviour
         if (WaveNum < NumEenemyWave.Length)
             NumEnemyInWave = NumEenemyWave[WaveNum];
         Debug.Log(this.Waves.Length);
-        Waves[WaveNum - 1].SetActive(true);
+        Waves[WaveNum].SetActive(true);
         spawnenable = true;
     }
 
     public virtual void OnCompleteAction()
     {
-        // With three waves this passes for WaveNum 0, 1 and 2.
-        if ((WaveNum + 1) <= TotalWaves)
+        // With three waves this passes for WaveNum 0 and 1; after the last wave nothing follows.
+        if ((WaveNum + 1) < TotalWaves)
         {
             this.NextWave();
         }
