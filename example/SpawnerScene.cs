@@ -80,7 +80,7 @@ public static partial class Scenes
         Add<EnemyAnimationController>(go, a => { a.idle = "Idle"; a.firing = "Fire"; a.dying = "Die"; a.moveTo = "MoveTo"; a.moveBack = "MoveBack"; });
         Arm(Add<Enemy>(go, e => e.dieInTime = 1), go, enemyBullet);
         if (player != null)
-            Add<EnemyRaycaster>(Obj("RayPoint", go, 0, 0, .6f), r => { r.target = player; r.Range = 40; r.layerMask = -1; });
+            Add<EnemyRaycaster>(Obj("RayPoint", go), r => { r.target = player; r.Range = 40; r.layerMask = -1; });
         return go;
     }
 

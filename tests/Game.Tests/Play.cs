@@ -30,7 +30,7 @@ public abstract class Play
     protected static string TextureOf(string name) { return Go(name).guiTexture.texture.name; }
     protected static string TextOf(string name) { return Go(name).guiText.text; }
     protected static string Playing(string name) { var s = Go(name).animation.playingState; return s == null ? null : s.name; }
-    protected static bool Sounds(string name, string clip) { var a = Go(name).audio; return a.clip.name == clip && a.isPlaying; }
+    protected static bool Sounds(string name, string clip) { var a = Go(name).audio; return a.clip && a.clip.name == clip && a.isPlaying; }
     protected static bool Logged(string text) { return Engine.Log.Any(line => line.Contains(text)); }
     protected static int Count(string name) { return Engine.Objects.Count(go => go.name == name && go.activeInHierarchy); }
     protected static void Wait(float seconds) { Host.Wait(seconds); }
