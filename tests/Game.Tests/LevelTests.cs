@@ -154,14 +154,16 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void ExplosionHandlerDoesNothingOfItsOwn()
+    public void ExplosionHandlerTakesItsMessagesAndDoesNothingOfItsOwn()
     {
         StartLevel();
         ShootAt("BarrelGroup", 1);
+        var explosion = Go("Explosion(Clone)");
         int lines = Engine.Log.Count;
-        Do("send Explosion(Clone) OnCollisionEnter Barrel", "wait 0.5");
-        Assert.Equal(lines, Engine.Log.Count(line => !line.Contains("Player") && !line.Contains("Friendly")));
-        Assert.Same(Go("Explosion(Clone)"), Get<ExplosionHandler>("Explosion(Clone)").Explosion);
+        explosion.SendMessage("OnTriggerEnter", Go("Player").GetComponent<BoxCollider>());
+        explosion.SendMessage("OnCollisionEnter", new Collision());
+        Assert.Equal(lines, Engine.Log.Count);
+        Assert.True(explosion.activeInHierarchy);
     }
 
     [Fact]

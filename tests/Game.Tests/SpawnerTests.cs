@@ -65,15 +65,18 @@ public class SpawnerTests : Play
     {
         var waves = new[] { Go("Wave1"), Go("Wave2"), Go("Wave3") };
         var shown = new List<string>();
+        var since = new List<float>();
         WaitFor(() =>
         {
             string now = string.Join(",", waves.Where(w => w.activeSelf).Select(w => w.name));
-            if (shown.Count == 0 || shown.Last() != now) shown.Add(now);
+            if (shown.Count == 0 || shown.Last() != now) { shown.Add(now); since.Add(Time.time); }
             KillAll();
             return shown.Count == 4;
         }, 60);
         Wait(2);
         Assert.Equal(new[] { "Wave1", "Wave2", "Wave3", "" }, shown);
+        // Each wave stays until its enemies are cleared, then half a second more.
+        for (int i = 1; i < since.Count; i++) Assert.True(since[i] - since[i - 1] > .5f);
         Assert.False(waves.Any(w => w.activeSelf));
         Assert.Equal(2, WaveManager.WaveNum);
         Assert.False(Logged("IndexOutOfRangeException"));
