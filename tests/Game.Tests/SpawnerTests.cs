@@ -77,7 +77,7 @@ public class SpawnerTests : Play
         Assert.Equal(new[] { "Wave1", "Wave2", "Wave3", "" }, shown);
         // Each wave stays until its enemies are cleared, then half a second more.
         for (int i = 1; i < since.Count; i++) Assert.True(since[i] - since[i - 1] > .5f);
-        Assert.False(waves.Any(w => w.activeSelf));
+        Assert.DoesNotContain(waves, w => w.activeSelf);
         Assert.Equal(2, WaveManager.WaveNum);
         Assert.False(Logged("IndexOutOfRangeException"));
     }
