@@ -315,7 +315,7 @@ namespace UnityEngine
 
         internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
-        internal static AsyncOperation RequestLoad(int index)
+        internal static AsyncOperation RequestLoad(int index, bool async)
         {
             if (index < 0 || index >= scenes.Count)
             {
@@ -323,20 +323,13 @@ namespace UnityEngine
                 return null;
             }
             pendingLoad = index;
-            return pendingAsync = null;
-        }
-
-        internal static AsyncOperation RequestLoadAsync(int index)
-        {
-            RequestLoad(index);
-            return pendingLoad == index ? pendingAsync = new AsyncOperation() : null;
+            return pendingAsync = async ? new AsyncOperation() : null;
         }
 
         static void LoadNow()
         {
             int index = pendingLoad;
             pendingLoad = -1;
-            if (pendingAsync != null) pendingAsync.isDone = true;
             pendingAsync = null;
             foreach (var go in objects.ToArray()) if (!go.transform.parent && !go.keep) Remove(go);
             Application.loadedLevel = index;

@@ -38,16 +38,15 @@ namespace UnityEngine
     public class AsyncOperation
     {
         public bool allowSceneActivation = true;
-        public bool isDone;
     }
 
     // Scene loads happen at the end of the frame.
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
-        public static void LoadLevel(string name) { Engine.RequestLoad(Engine.SceneIndex(name)); }
-        public static void LoadLevel(int index) { Engine.RequestLoad(index); }
-        public static AsyncOperation LoadLevelAsync(string levelName) { return Engine.RequestLoadAsync(Engine.SceneIndex(levelName)); }
+        public static void LoadLevel(string name) { Engine.RequestLoad(Engine.SceneIndex(name), false); }
+        public static void LoadLevel(int index) { Engine.RequestLoad(index, false); }
+        public static AsyncOperation LoadLevelAsync(string levelName) { return Engine.RequestLoad(Engine.SceneIndex(levelName), true); }
         public static void Quit() { Engine.QuitRequested = true; }
     }
 

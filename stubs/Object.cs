@@ -67,7 +67,7 @@ namespace UnityEngine
         {
             get { return activeSelfValue && (!transform.parent || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
