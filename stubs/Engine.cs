@@ -93,22 +93,25 @@ namespace UnityEngine
             }
             foreach (var r in routines.ToArray().Where(r => r.frame != frame && r.wake <= time)) Advance(r);
             routines.RemoveAll(r => r.done);
-            foreach (var a in Live().SelectMany(go => go.components.OfType<Animation>()).ToArray()) a.Advance(Time.deltaTime);
+            foreach (var a in Components<Animation>()) a.Advance(Time.deltaTime);
             GuiDraws.Clear();
-            foreach (var b in Running(true).Where(Runs)) { GUI.color = Color.white; GUI.depth = 0; Call(b, "OnGUI"); }
+            foreach (var b in Running(true)) if (Runs(b)) { GUI.color = Color.white; GUI.depth = 0; Call(b, "OnGUI"); }
             foreach (var d in destroys.ToArray().Where(d => d.Value <= time)) { destroys.Remove(d); DestroyNow(d.Key); }
             if (pendingLoad >= 0 && (pendingAsync == null || pendingAsync.allowSceneActivation)) LoadNow();
         }
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(go => go.activeInHierarchy); }
 
+        // The components of that type on objects active now.
+        internal static T[] Components<T>() { return Live().SelectMany(go => go.components.OfType<T>()).ToArray(); }
+
         // Still enabled and active when its turn comes in the frame.
         static bool Runs(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
+        // The behaviours a phase of the frame may call; Runs decides at each call.
         static MonoBehaviour[] Running(bool started)
         {
-            return Live().SelectMany(go => go.components.OfType<MonoBehaviour>())
-                .Where(b => b.enabled && b.awoken && (!started || b.started)).ToArray();
+            return Components<MonoBehaviour>().Where(b => b.awoken && (!started || b.started)).ToArray();
         }
 
         internal static void Print(string line)

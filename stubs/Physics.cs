@@ -60,8 +60,6 @@ namespace UnityEngine
     {
         static HashSet<long> touching = new HashSet<long>();
 
-        static Collider[] Colliders() { return Engine.Live().SelectMany(go => go.components.OfType<Collider>()).ToArray(); }
-
         static bool Overlap(Collider a, Collider b)
         {
             Vector3 amin = a.Min, amax = a.Max, bmin = b.Min, bmax = b.Max;
@@ -73,9 +71,9 @@ namespace UnityEngine
         // a Rigidbody): OnTriggerEnter when either is a trigger, else OnCollisionEnter.
         internal static void Step(float dt)
         {
-            foreach (var body in Engine.Live().SelectMany(go => go.components.OfType<Rigidbody>()).ToArray())
+            foreach (var body in Engine.Components<Rigidbody>())
                 body.transform.position += body.velocity * dt;
-            var all = Colliders();
+            var all = Engine.Components<Collider>();
             var now = new HashSet<long>();
             var entered = new List<Collider[]>();
             foreach (var a in all.Where(c => c.gameObject.rigidbody))
@@ -113,7 +111,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
             float best = distance;
-            foreach (var c in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+            foreach (var c in Engine.Components<Collider>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Vector3 min = c.Min, max = c.Max, normal = Vector3.zero;
                 float enter = 0, exit = float.MaxValue;
