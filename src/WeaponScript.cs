@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Fires the bullet prefab from the active weapon when the fire button is pressed, and reloads when
@@ -23,6 +22,7 @@ public class WeaponScript : MonoBehaviour {
 
 	int bulletsLeft;
 	bool reloading;
+	float reloadEnds;
 
 	public void Start ()
 	{
@@ -33,6 +33,8 @@ public class WeaponScript : MonoBehaviour {
 	public void Update ()
 	{
 		aimed = aimPressed;
+		// A reload ends reloadTime after it began, even if the weapon was put away meanwhile.
+		if (reloading && Time.time >= reloadEnds) { bulletsLeft = bulletsPerClip; reloading = false; }
 		if (!firePressed) return;
 		firePressed = false;
 		if (!reloading) Shoot();
@@ -45,18 +47,16 @@ public class WeaponScript : MonoBehaviour {
 		if (shot.rigidbody) shot.rigidbody.velocity = transform.forward * projectileSpeed;
 		SendMessage("Fire");
 		bulletsLeft--;
-		if (bulletsLeft <= 0) StartCoroutine(Reload());
+		if (bulletsLeft <= 0) Reload();
 	}
 
-	public virtual IEnumerator Reload ()
+	public virtual void Reload ()
 	{
 		reloading = true;
+		reloadEnds = Time.time + reloadTime;
 		SendMessage("Reloading", reloadTime);
 		// The zoom button shows the reload; a level without one has nothing to show.
 		GamePlayZoomController zoom = (GamePlayZoomController)FindObjectOfType(typeof(GamePlayZoomController));
 		if (zoom) zoom.OnReloadingAmmo();
-		yield return new WaitForSeconds(reloadTime);
-		bulletsLeft = bulletsPerClip;
-		reloading = false;
 	}
 }

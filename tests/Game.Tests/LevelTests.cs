@@ -176,8 +176,12 @@ public class LevelTests : Play
         int bullets = Count("Bullet(Clone)");
         Do("touch Fire");
         Assert.Equal(bullets, Count("Bullet(Clone)"));
-        Do("wait 1", "touch Fire");
+        // Put away during the reload, the rifle still reloads in its time.
+        Do("touch Change", "touch Change", "touch Change", "wait 4");
+        bullets = Count("Bullet(Clone)");
+        Do("touch Fire");
         Assert.Equal("Fire", Playing("Rifle"));
+        Assert.Equal(bullets + 1, Count("Bullet(Clone)"));
     }
 
     [Fact]
