@@ -113,8 +113,6 @@ public class WaveManagerByCalbetix : MonoBehaviour
         HeadShootObject.SetActive(false);
         TimeText.text=string.Format("{0:00} : {1:00}", 0, 0);
         StartTime = false;
-        TransitionCamera.SetActive(true);
-        CameraFader.fadeInController = true;
         CallUpdate = false;
         WavesArray[CompletedWavesCount].SetActive(false);
         GameObject.Destroy(WavesArray[CompletedWavesCount]);
@@ -130,6 +128,12 @@ public class WaveManagerByCalbetix : MonoBehaviour
             // Unlocks the level after "PlayerLevel". Example: PlayerLevel 2 sets "Level3Unlocked"
             // to 1.
             PlayerPrefs.SetInt("Level" + (PlayerPrefs.GetInt("PlayerLevel") + 1) + "Unlocked", 1);
+        }
+        else
+        {
+            // The fade starts the next wave, so it runs only when one follows.
+            TransitionCamera.SetActive(true);
+            CameraFader.fadeInController = true;
         }
     }
     public virtual IEnumerator ActivateNextWave()

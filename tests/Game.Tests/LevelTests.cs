@@ -56,6 +56,10 @@ public class LevelTests : Play
         Assert.False(Active("WaveManager"));
         Assert.False(Active("Controls"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level2Unlocked"));
+        // No fade follows the last wave.
+        Wait(5);
+        Assert.False(Logged("Exception"));
+        Assert.DoesNotContain(Engine.GuiDraws, d => d.texture.name == "fadeTexture");
     }
 
     [Theory]
