@@ -13,7 +13,7 @@ public class PauseTextureontroller : MonoBehaviour
     public GameObject ControllsRef;
     public GameObject WeaponManager;
     GameSoundControllerScript soundController;
-    GameObject[] BulletsRef;
+    static GameObject[] BulletsRef;
     [NonSerialized] public static bool Pause;
     public GameObject WaveManagerObject;
 
@@ -60,8 +60,7 @@ public class PauseTextureontroller : MonoBehaviour
             ((Camera)
                 PauseMenu.GetComponentInChildren(typeof(Camera))).transform.rotation =
                 Player.transform.rotation;
-            // Only bullets that exist at this moment are hidden; Resume finds them again by tag,
-            // which only finds active objects.
+            // Only bullets that exist at this moment are hidden; the Resume button shows these again.
             BulletsRef = GameObject.FindGameObjectsWithTag("Enemybullet");
             for (int a = 0; (a < BulletsRef.Length); a++) BulletsRef[a].SetActive(false);
             ControllsRef.SetActive(false);
@@ -70,8 +69,7 @@ public class PauseTextureontroller : MonoBehaviour
 
             Pause = false;
             PauseMenu.SetActive(false);
-            BulletsRef = GameObject.FindGameObjectsWithTag("Enemybullet");
-            for (int i = 0; (i < BulletsRef.Length); i++) BulletsRef[i].SetActive(true);
+            for (int i = 0; (i < BulletsRef.Length); i++) if (BulletsRef[i]) BulletsRef[i].SetActive(true);
             ControllsRef.SetActive(true);
             Time.timeScale = 1;
         } else if (ButtonName.Equals("MainMenu")) {

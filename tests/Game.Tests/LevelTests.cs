@@ -384,6 +384,7 @@ public class LevelTests : Play
     {
         StartLevel();
         Assert.True(WaitFor(() => Count("EnemyBullet(Clone)") > 0, 3));
+        var hidden = Engine.Objects.Where(go => go.name == "EnemyBullet(Clone)").ToList();
         Do("click Pause");
         Assert.True(Logged("AdmobInterShow"));
         Assert.Equal(0, Time.timeScale);
@@ -397,6 +398,7 @@ public class LevelTests : Play
         Assert.Equal(now, Time.time);
         Assert.Equal(health, PlayerHealth.health);
         Do("click Resume");
+        Assert.All(hidden, bullet => Assert.True(bullet == null || bullet.activeSelf));
         Assert.Equal(1, Time.timeScale);
         Assert.False(Active("PauseMenu"));
         Assert.True(Active("Controls"));
