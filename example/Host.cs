@@ -108,6 +108,10 @@ public static class Host
         if (audio != null)
             lines.Add("  audio " + Show(audio.clip) + (audio.isPlaying ? " playing" : " stopped")
                 + (audio.oneShots > 0 ? ", " + audio.oneShots + " one-shots, last " + Show(audio.lastOneShot) : ""));
+        var renderer = go.renderer;
+        if (renderer != null)
+            lines.Add("  material " + Show(renderer.material)
+                + (renderer is SpriteRenderer ? ", sprite " + Show(((SpriteRenderer)renderer).sprite) : ""));
         var animation = go.animation;
         if (animation != null)
             lines.Add("  animation " + (animation.playingState == null ? "none playing" : animation.playingState.name + " playing"));

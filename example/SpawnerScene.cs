@@ -92,7 +92,7 @@ public static partial class Scenes
         enemy.fireSound = Clip("fireSound");
         enemy.BulletHitSound = Clip("BulletHitSound");
         enemy.Muzzle = Obj("Muzzle", go, 0, 0, 1, active: false);
-        enemy.EnemyHealthBar = Obj("HealthBar", go, 0, 1.5f, 0);
+        enemy.EnemyHealthBar = Obj("EnemyHealthBar", go, 0, 1.5f, 0);
         Add<SpriteRenderer>(enemy.EnemyHealthBar, s => s.sprite = Sprite("FullHealth"));
         enemy.SpriteImage = new[] { Sprite("HalfHealth") };
     }

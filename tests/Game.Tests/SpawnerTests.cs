@@ -114,7 +114,7 @@ public class SpawnerTests : Play
         Assert.True(Count("EnemyBullet(Clone)") > 0);
         Do("click FireButton", "wait 0.7");
         Assert.True(Sounds("EnemyTank", "BulletHitSound"));
-        var bar = tank.transform.FindChild("HealthBar").GetComponent<SpriteRenderer>();
+        var bar = tank.transform.FindChild("EnemyHealthBar").GetComponent<SpriteRenderer>();
         Assert.Equal("HalfHealth", bar.sprite.name);
         Assert.True(Active("BloodSplash"));
         Do("wait 0.5", "click FireButton", "wait 0.7");
@@ -156,7 +156,7 @@ public class SpawnerTests : Play
         Assert.Equal(new Vector3(0, 0, 40), Go("Rocket(Clone)").rigidbody.velocity);
         Assert.True(WaitFor(() => Count("Rocket(Clone)") == 0, 2));
         Assert.Equal("Die", Playing("EnemySoldier(Clone)"));
-        Assert.Equal("HalfHealth", Go("EnemySoldier(Clone)").transform.FindChild("HealthBar").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("HalfHealth", Go("EnemySoldier(Clone)").transform.FindChild("EnemyHealthBar").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(1, Count("Explosion(Clone)"));
         Assert.Null(Go("Trail").transform.parent);
         Get<WeaponScript>("Launcher").bullet.GetComponent<Projectile>().destroyDelay = 1.5f;
