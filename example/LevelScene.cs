@@ -166,7 +166,7 @@ public static partial class Scenes
         waveManager.ObjectiveText = texts["ObjectiveText"];
         waveManager.TimeText = texts["TimeText"];
         waveManager.HeadShootObject = headShoot;
-        waveManager.TotalTimeArray = new float[] { 30, 30, 30 };
+        waveManager.TotalTimeArray = new float[] { 30, 30 };
         waveManager.MissionAccomplished = missionAccomplished;
     }
 

@@ -90,13 +90,13 @@ public class Bullet : MonoBehaviour
                     audio.Play();
       
                     // A barrel hit also sends 100 damage to the first object tagged TargetEnemy,
-                    // wherever it is.
+                    // wherever it is, when there is one.
                     GameObject Enemy = GameObject.FindGameObjectWithTag("TargetEnemy");
-                    Enemy.SendMessageUpwards("HealthDamage", 100, SendMessageOptions.DontRequireReceiver);
+                    if (Enemy) Enemy.SendMessageUpwards("HealthDamage", 100, SendMessageOptions.DontRequireReceiver);
                    
                     // When the parent is tagged Destroy, the whole parent goes along with the
                     // barrel.
-                    if(hit.collider.transform.parent.gameObject.tag.Equals("Destroy"))
+                    if(hit.collider.transform.parent && hit.collider.transform.parent.gameObject.tag.Equals("Destroy"))
                         Destroy(hit.collider.transform.parent.gameObject);
 
                     Destroy(hit.collider.gameObject);

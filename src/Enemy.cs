@@ -50,7 +50,7 @@ public class Enemy : MonoBehaviour {
 		
 		if(!PauseTextureontroller.Pause && !doNothing){
 			
-			if(isShootingAvailable)
+			if(isShootingAvailable && isEnemyAlive)
 			{
 				//for default attack
 				Shooting();

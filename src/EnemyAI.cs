@@ -13,7 +13,8 @@ public class EnemyAI : MonoBehaviour {
 		
 		GameObject[] playerObject = null;
 		playerObject = GameObject.FindGameObjectsWithTag("Player");
-		// Throws when no object is tagged Player, since element 0 is read without a check.
+		// With no object tagged Player there is nothing to chase.
+		if(playerObject.Length == 0) return;
 		GameObject player = playerObject[0];
 		float distance = Vector3.Distance(player.transform.position, transform.position);
 		// Exactly seeDistance counts as out of range.

@@ -19,9 +19,6 @@ public class EnemyMovementWithWaveManager : MonoBehaviour
     public virtual void Start()
     {
         this.LookTowardsRef = gameObject.GetComponent<LookTowards>();
-        // Scaled once by the first frame's delta, so the step per frame stays fixed: speed 5 at
-        // 0.02 s moves 0.1 units a frame.
-        Speed *= Time.deltaTime;
         EnemyStatus = false;
 
     }
@@ -43,15 +40,15 @@ public class EnemyMovementWithWaveManager : MonoBehaviour
         }
         else if (distance == new Vector3(0f, 0f, 0f) || EnemyStatus == true)
         {
-            RayPointRef.SetActive(EnemyStatus);
+            if (RayPointRef != null) RayPointRef.SetActive(EnemyStatus);
             LookTowardsRef.enabled = EnemyStatus;
         }
         else
         {
             EnemyStatus = false;
-            RayPointRef.SetActive(EnemyStatus);
+            if (RayPointRef != null) RayPointRef.SetActive(EnemyStatus);
             LookTowardsRef.enabled = EnemyStatus;
-            transform.position = Vector3.MoveTowards(transform.position, TargetSpawnPoint.transform.position, Speed);
+            transform.position = Vector3.MoveTowards(transform.position, TargetSpawnPoint.transform.position, Speed * Time.deltaTime);
 
         }
     }

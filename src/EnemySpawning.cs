@@ -61,9 +61,10 @@ public class EnemySpawning : MonoBehaviour
 			}
 			else if( Enemys.Length <=0 && !PlayerDied && Count < NoOfEnemies )
 			{
+				// Cleared before its last spawn, the wave spawns its next enemy at once.
 				TempSpawnTimeStorage = SpawnRecursiveTime;
 				SpawnRecursiveTime = 0;
-				StartCoroutine(WaveComplete());
+				SpawnEnemies();
 			}
 			if( PlayerHealth.health <= 0 )
 				StartCoroutine(PlayerDie(true));

@@ -58,7 +58,7 @@ public class FaderCamera : MonoBehaviour
 		alphaOut += fadeDir * fadeOutSpeed * Time.deltaTime;
 		alphaOut = Mathf.Clamp01(alphaOut);
 		
-		// LowerAlpha only falls, so the drawn alpha never rises during a fade-out.
+		// LowerAlpha only falls during a fade-out, so the drawn alpha never rises.
 		if( alphaOut < LowerAlpha )
 		{
 			Color color = GUI.color;
@@ -119,13 +119,17 @@ public class FaderCamera : MonoBehaviour
         GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), fadeTexture);
 	
 		// OnGUI runs several times a frame, so several of these coroutines can be waiting here at
-		// once.
+		// once; the first to end starts the fade-out, and the rest leave it running.
 		if( alphaIn >= .7f)
 		{
 			yield return new WaitForSeconds(1);
-			fadeInController = false;
-			fadeOutController = true;
-			alphaOut = .7f;
+			if( fadeInController )
+			{
+				fadeInController = false;
+				fadeOutController = true;
+				alphaOut = .7f;
+				LowerAlpha = .7f;
+			}
 		}
 	}
 	

@@ -26,6 +26,7 @@ public class FriendlyScript : MonoBehaviour
 	private float EllapsedTime;
 	private bool IsShootingAvailable;
 	private int BulletsFired;
+	private bool IsReloading;
 	
 	#region Private Functions In this script
 	
@@ -52,13 +53,13 @@ public class FriendlyScript : MonoBehaviour
 			// reloading starts.
 			if( BulletsFired <= 12 )
 				StartShooting();
-			else if( BulletsFired >=12 )
+			else if( BulletsFired >=12 && !IsReloading )
 			{
+				// Starts once; the reload sound and timer run until WaitForAnimation ends.
+				IsReloading = true;
 				this.audio.clip = ReloadingSound;
 				this.audio.Play();
 				AnimationController.SetAnimCurrentStatus ("Reloading");
-				// While BulletsFired stays above 12, this runs every frame, replaying the reload
-				// sound and starting another timer each time.
 				StartCoroutine(WaitForAnimation());
 			}			
 		}
@@ -137,6 +138,7 @@ public class FriendlyScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		BulletsFired = 0;
+		IsReloading = false;
 	}
 	
 	

@@ -55,15 +55,14 @@ public class PlayerHealth : MonoBehaviour {
 			audio.Play();
 			StartCoroutine(BloodSplash());
 		
-			// Below 5 the die sound plays; because a negative health is also below 5, the else
-			// branch never runs.
+			// Below 5 the die sound plays; below 0 PlayerDie is called as well.
 			if(health<5)
 			{
 				audio.clip = PlayerDieSound;
 				audio.Play();
 			}
 		
-			else if(health<0)
+			if(health<0)
 			{
 				PlayerDie();
 			}

@@ -121,14 +121,14 @@ public class Radar : MonoBehaviour {
 		float normalizedXPos = distance * Mathf.Cos(angleYaw*Mathf.Deg2Rad);
 		float normalizedZPos = distance * Mathf.Sin(angleYaw*Mathf.Deg2Rad);
 		
-		// The 1.5 factor spreads blips further out than the range check allows.
+		// The 1.5 factor spreads the blips out; the range check below allows for it.
 		normalizedXPos = normalizedXPos*mapScale*1.5f;
 		normalizedZPos = normalizedZPos*mapScale*1.5f;
 		
 		
-		// Blips farther than half the radar width divided by mapScale are skipped. For example, a
-		// width of 150 px with a scale of 0.3 gives a cutoff of 250 units.
-		if (distance <= (mapWidth*0.5f)/mapScale){
+		// Blips farther than half the radar width divided by mapScale and the 1.5 spread are
+		// skipped. For example, a width of 150 px with a scale of 0.3 gives a cutoff of about 167 units.
+		if (distance <= (mapWidth*0.5f)/(mapScale*1.5f)){
 			//Draw a Texture
 		GUI.DrawTexture(new Rect(mapCenter.x + normalizedXPos, mapCenter.y + normalizedZPos, 7, 5), aTexture);}
 		

@@ -66,8 +66,8 @@ public class RayCastScript : MonoBehaviour
                         ((1) * Time.deltaTime));
                     RayCastTowardsLookObject();
                     if (HideNSeek) {
-                        // DoUpdateRecursion is cleared by the first HideNSeekEnemy, so the hide
-                        // and fire loop is started only once.
+                        // DoUpdateRecursion is cleared by HideNSeekEnemy and set again when the
+                        // firing ends, so one hide and fire turn runs at a time.
                         if (DoUpdateRecursion) StartCoroutine(HideNSeekEnemy());
                     } else transform.SendMessage("SetShootingAvailable", true, SendMessageOptions.DontRequireReceiver);
                 }
@@ -184,14 +184,14 @@ public class RayCastScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Fires for 3 seconds, then hides again, so the two coroutines alternate without end.
+    /// Fires for 3 seconds, then leaves it to Update to hide again while a target is in view.
     /// </summary>
     public virtual System.Collections.IEnumerator FireBullet()
     {
         AnimController.AnimCurrentStatus = "Firing";
         transform.SendMessage("SetShootingAvailable", true, SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds(3);
-        StartCoroutine(HideNSeekEnemy());
+        DoUpdateRecursion = true;
         transform.SendMessage("SetShootingAvailable", false, SendMessageOptions.DontRequireReceiver);
     }
 

@@ -83,6 +83,7 @@ public class RayCastScriptFriendly : MonoBehaviour
             // Out of range also clears InRange, so Update stops targeting until SetInRange(true).
             InRange = false;
             AnimController.AnimCurrentStatus = "Idle";
+            transform.SendMessage("SetShootingAvailable", false, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -115,7 +116,8 @@ public class RayCastScriptFriendly : MonoBehaviour
         AnimController.AnimCurrentStatus = "Firing";
         transform.SendMessage("SetShootingAvailable", true, SendMessageOptions.DontRequireReceiver);
         yield return new WaitForSeconds(3);
-        StartCoroutine(HideNSeekEnemy());
+        // Update starts the next turn while a target is still in view.
+        DoUpdateRecursion = true;
         transform.SendMessage("SetShootingAvailable", false, SendMessageOptions.DontRequireReceiver);
     }
 

@@ -50,18 +50,18 @@ public class SniperAnimation : MonoBehaviour {
 		
 		AnimationState state = animation.CrossFadeQueued(ReloadBegin);
 		// Example: clips of 1 s, 0.5 s and 1 s with 4 repeats give a length of 4. With reloadTime
-		// 2, begin and end run at speed 1 and the middle clip at about 1.43.
-		state.speed = length / reloadTime / 2;
+		// 2, every clip runs at speed 2, so the chain lasts reloadTime.
+		state.speed = length / reloadTime;
 		
 		//you can change the length of ReloadRepeat by changing ReloadMiddle speed
 		for(int u=0; u < ReloadMiddleRepeat; u++)
 		{
 			AnimationState middlestate = animation.CrossFadeQueued(ReloadMiddle);
-			middlestate.speed = length/reloadTime / 1.4f;
+			middlestate.speed = length/reloadTime;
 		}
 		
 		AnimationState endstate = animation.CrossFadeQueued(ReloadEnd);
-		endstate.speed = length / reloadTime / 2;
+		endstate.speed = length / reloadTime;
 	}
 	
 	public virtual void takeIn()

@@ -102,6 +102,8 @@ public class WaveManagerByCalbetix : MonoBehaviour
         {
             KilledEnemiesText.text = tempEnemies.ToString();
         }
+        // After the last wave there is no objective left to show.
+        if (CompletedWavesCount >= NoOfArraysOfEnemies) return;
         // Index 1 takes the first branch, so the second branch only covers waves 2 and 3; other
         // waves use the live total.
         if (CompletedWavesCount == 1) { ObjectiveText.text = "Kill 8 Enemies In " + TotalTimeArray[CompletedWavesCount] + " Sec"; }

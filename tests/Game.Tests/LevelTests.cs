@@ -132,17 +132,23 @@ public class LevelTests : Play
         Assert.True(Logged("Warning: HeadShoot"));
     }
 
-    [Fact]
-    public void ABarrelShotExplodesHurtsTheTargetEnemyAndRemovesItsGroup()
+    [Theory]
+    [InlineData("")]
+    [InlineData("TargetEnemy")]
+    [InlineData("BarrelGroup")]
+    public void ABarrelShotExplodesHurtsTheTargetEnemyAndRemovesItsGroup(string missing)
     {
         StartLevel();
-        ShootAt("BarrelGroup", 1);
+        if (missing == "TargetEnemy") Go("TargetEnemy").tag = "Untagged";
+        if (missing == "BarrelGroup") Go("Barrel").transform.parent = null;
+        ShootAt("Barrel", 1);
         Assert.Null(Go("Barrel"));
-        Assert.Null(Go("BarrelGroup"));
+        Assert.Equal(missing == "BarrelGroup", Go("BarrelGroup") != null);
         Assert.Equal(1, Count("Explosion(Clone)"));
         Assert.Equal(1, Count("Barrel(Clone)"));
         Assert.True(Sounds("Bullet(Clone)", "ExplosionSound"));
-        Assert.Equal(0, Get<EnemyScript>("TargetEnemy").EnemyHealth);
+        Assert.Equal(missing == "TargetEnemy" ? 100 : 0, Get<EnemyScript>("TargetEnemy").EnemyHealth);
+        Assert.False(Logged("Exception"));
     }
 
     [Fact]
@@ -327,6 +333,9 @@ public class LevelTests : Play
         Assert.True(WaitFor(() => runner.AnimCurrentStatus == "Hide", 10));
         Assert.True(WaitFor(() => runner.AnimCurrentStatus == "Firing", 3));
         Assert.True(WaitFor(() => runner.AnimCurrentStatus == "Hide", 5));
+        // With no target left in range, the turns end.
+        Do("move Player 0 1 -100", "move Friendly 0 1 -100", "wait 4.5");
+        Assert.False(WaitFor(() => runner.AnimCurrentStatus == "Hide", 5));
     }
 
     [Fact]
@@ -352,6 +361,15 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void ASoldierWithNoRayPointStillMovesToItsSpawnPoint()
+    {
+        Start("_Scene1");
+        Get<EnemyMovementWithWaveManager>("Soldier3").RayPointRef = null;
+        Assert.True(WaitFor(() => Get<EnemyMovementWithWaveManager>("Soldier3").EnemyStatus, 3));
+        Assert.False(Logged("Exception"));
+    }
+
+    [Fact]
     public void TheHealthBarScriptMarksItsSoldierDeadAtZero()
     {
         Start("_Scene1");
@@ -369,6 +387,8 @@ public class LevelTests : Play
         var friendly = Get<AnimationControllerFriendly>("Friendly");
         Assert.True(WaitFor(() => friendly.AnimCurrentStatus == "Reloading", 50));
         Assert.True(Sounds("Friendly", "ReloadingSound"));
+        // The reload sound plays once, not again each frame of the reload.
+        Assert.True(WaitFor(() => !Sounds("Friendly", "ReloadingSound"), 1.1f));
         Assert.True(WaitFor(() => friendly.AnimCurrentStatus == "Firing", 3));
         Do("move Friendly 0 1 15");
         Assert.True(WaitFor(() => Get<FriendlyScript>("Friendly").FriendlyHealth == 95, 5));
@@ -377,6 +397,19 @@ public class LevelTests : Play
         Assert.True(Sounds("Friendly", "FriendlyDiedSound"));
         Wait(2.6f);
         Assert.Null(Go("Friendly"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AFriendlyStopsFiringOnceItsEnemiesAreOutOfRange(bool hideNSeek)
+    {
+        StartLevel();
+        Get<RayCastScriptFriendly>("Friendly").HideNSeek = hideNSeek;
+        var muzzle = Go("Friendly").transform.FindChild("MuzzleFlash").gameObject;
+        Assert.True(WaitFor(() => muzzle.activeSelf, 5));
+        Do("move Friendly 0 1 -100", "wait 4.5");
+        Assert.False(WaitFor(() => muzzle.activeSelf || Get<AnimationControllerFriendly>("Friendly").AnimCurrentStatus == "Hide", 5));
     }
 
     [Fact]

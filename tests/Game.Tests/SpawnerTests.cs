@@ -39,12 +39,21 @@ public class SpawnerTests : Play
     }
 
     [Fact]
+    public void AWaveClearedBeforeItsLastSpawnSpawnsTheRestAtOnce()
+    {
+        KillAll();
+        Assert.True(WaitFor(() => Spawned().Count == 1 && !hit.Contains(Spawned()[0]), 3));
+        Assert.Equal(Go("SpawnPoint2").transform.position, Spawned()[0].transform.position);
+        Assert.Equal("", TextOf("SpawnText"));
+    }
+
+    [Fact]
     public void AfterTheLastWaveTheMissionIsAccomplishedAndTheLevelReloads()
     {
         var spawning = Go("EnemySpawning");
         var text = Go("SpawnText").guiText;
         var said = new HashSet<string>();
-        Assert.True(WaitFor(() => { KillAll(); said.Add(text.text); return Go("EnemySpawning") != spawning; }, 30));
+        Assert.True(WaitFor(() => { KillAll(); said.Add(text.text); return Go("EnemySpawning") != spawning; }, 40));
         Assert.Equal(new[] { "", " Wave Completed\t1", " Wave Completed\t2", " Mission Accomplished\tReloading Level " }, said);
         Assert.Equal(2, Application.loadedLevel);
     }
@@ -147,6 +156,17 @@ public class SpawnerTests : Play
         Assert.Equal("Fire", Playing("Wave1Soldier"));
         Do("move Player 0 1 -100", "wait 0.1");
         Assert.Equal("MoveBack", Playing("Wave1Soldier"));
+    }
+
+    [Fact]
+    public void ADeadSoldierFiresNoMore()
+    {
+        Do("send Wave1 Proceed");
+        Get<Enemy>("Wave1Soldier").dieInTime = 2;
+        Assert.True(WaitFor(() => Sounds("Wave1Soldier", "fireSound"), 3));
+        Do("send Wave1Soldier EnemyDied false", "send Wave1Soldier EnemyDied false");
+        Assert.True(Sounds("Wave1Soldier", "DieSound"));
+        Assert.False(WaitFor(() => Sounds("Wave1Soldier", "fireSound"), 1.5f));
     }
 
     [Fact]
