@@ -1,9 +1,5 @@
 using System;
-using System.Collections;
-using Boo.Lang;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using UnityScript.Lang;
 
 [Serializable]
 public class RayCastScript : MonoBehaviour

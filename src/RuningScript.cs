@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using UnityScript.Lang;
 
 [Serializable]
 public class RuningScript : MonoBehaviour

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using UnityScript.Lang;
 
 [Serializable]
 public class TankMovementScript : MonoBehaviour
