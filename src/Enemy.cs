@@ -36,7 +36,7 @@ public class Enemy : MonoBehaviour {
 	bool CallDie;
 	public void Awake () {
 		
-		animController= (EnemyAnimationController) GetComponent(typeof(EnemyAnimationController));
+		animController= GetComponent<EnemyAnimationController>();
 	}
 	
 	public void Start () {
@@ -198,8 +198,8 @@ public class Enemy : MonoBehaviour {
 		//change the tank tag
 		gameObject.tag = string.Empty;
 		//dctivate tank mechanism
-		((Enemy)gameObject.GetComponent(typeof(Enemy))).enabled = false;
-		((TankDestroyed)gameObject.GetComponent(typeof(TankDestroyed))).ChangeMaterial();
+		gameObject.GetComponent<Enemy>().enabled = false;
+		gameObject.GetComponent<TankDestroyed>().ChangeMaterial();
 		
 		LookTowards script = null;
 		// Needs TankDestroyed on this object and a LookTowards in its children, or this throws.

@@ -16,7 +16,7 @@ public class EnemyBullet : MonoBehaviour{
 	
 	// Uses the RayCastScript on the first object tagged Enemy. Its Target is what this bullet aims
 	// at.
-	RayCastScriptRef  = (RayCastScript)GameObject.FindGameObjectWithTag("Enemy").GetComponent(typeof(RayCastScript));
+	RayCastScriptRef  = GameObject.FindGameObjectWithTag("Enemy").GetComponent<RayCastScript>();
 	}
 	// Use this for initialization
 	public void  Start ()
@@ -50,7 +50,7 @@ public class EnemyBullet : MonoBehaviour{
 		if(other.gameObject.tag=="Player")
 		{
 			Debug.LogWarning("Hitting Player");
-			PlayerHealth scriptRef = (PlayerHealth)other.gameObject.GetComponent(typeof(PlayerHealth));
+			PlayerHealth scriptRef = other.gameObject.GetComponent<PlayerHealth>();
 			// The player takes Damage, friendlies take 5, and anything else takes 0.1.
 			scriptRef.SendMessage("Damage",Damage);
 			DestroyBullet();

@@ -117,7 +117,7 @@ public class EnemySpawning : MonoBehaviour
 				return;
 			EnemyIndex = UnityEngine.Random.Range( 0,EnemysToSpawn.Length);
 			SpawnIndex = (int)Index;
-			Instantiate(EnemysToSpawn[EnemyIndex],SpawnPoints[(int)SpawnIndex].position,SpawnPoints[(int)SpawnIndex].rotation);
+			Instantiate(EnemysToSpawn[EnemyIndex],SpawnPoints[SpawnIndex].position,SpawnPoints[SpawnIndex].rotation);
 			Spawned = true;
 			Index = Index + 1;
 		}

@@ -48,7 +48,7 @@ public class FaderCamera : MonoBehaviour
 	
 	public virtual void  Start ()
 	{
-		WaveManagerRef = (WaveManagerByCalbetix)GameObject.FindGameObjectWithTag("WaveManager").GetComponent(typeof(WaveManagerByCalbetix));
+		WaveManagerRef = GameObject.FindGameObjectWithTag("WaveManager").GetComponent<WaveManagerByCalbetix>();
 	}
 	
 	public virtual void  Update (){}

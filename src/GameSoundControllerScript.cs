@@ -20,8 +20,8 @@ public class GameSoundControllerScript : MonoBehaviour
 				// listener and sources.
 				DontDestroyOnLoad (this);
 				gameObject.AddComponent (typeof(AudioListener));
-				bgMusicAudioSource = (AudioSource)gameObject.AddComponent (typeof(AudioSource));
-				buttonClickAudioSource = (AudioSource)gameObject.AddComponent (typeof(AudioSource));
+				bgMusicAudioSource = gameObject.AddComponent<AudioSource> ();
+				buttonClickAudioSource = gameObject.AddComponent<AudioSource> ();
 				// A missing key reads as 0, so the first run stores defaults and starts menu
 				// music.
 				if (PlayerPrefs.GetInt ("ControlFromGamePlay") == 0) {

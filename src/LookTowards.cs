@@ -28,7 +28,7 @@ public class LookTowards : MonoBehaviour {
 	/// </summary>
 	public void StopLooking(){
 		 
-		((LookTowards)gameObject.GetComponent(typeof(LookTowards))).enabled = false;
+		gameObject.GetComponent<LookTowards>().enabled = false;
 		Debug.Log("Stopped");
 	}
 }

@@ -5,7 +5,7 @@ public class Medicine : MonoBehaviour {
 GameObject player;
 
 	public void Start () {
-		player =(GameObject) GameObject.FindWithTag("Player");
+		player = GameObject.FindWithTag("Player");
 	}
 	
 	public void OnTriggerEnter (Collider other) {
@@ -14,7 +14,7 @@ GameObject player;
 		// touch by the player.
 		if(other.gameObject.tag == "Player")
 		{
-			((PlayerHealth)other.gameObject.GetComponent(typeof(PlayerHealth))).Medicine();
+			other.gameObject.GetComponent<PlayerHealth>().Medicine();
 			Destroy(gameObject);
 		}
 	

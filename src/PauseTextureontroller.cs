@@ -18,8 +18,7 @@ public class PauseTextureontroller : MonoBehaviour
 
     public virtual void Start()
     {
-        soundController =
-            ((GameSoundControllerScript) (FindObjectOfType(typeof(GameSoundControllerScript))));
+        soundController = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
     }
 
     public virtual void OnMouseDown()
@@ -45,8 +44,7 @@ public class PauseTextureontroller : MonoBehaviour
             // Time scale 0 freezes physics and timed updates, but coroutines waiting on
             // WaitForSeconds also stall until Resume sets it back to 1.
             Time.timeScale = baseTimeScale;
-            Camera Player =
-                ((Camera) (GameObject.FindGameObjectWithTag("Player").GetComponentInChildren(typeof(Camera))));
+            Camera Player = (Camera)GameObject.FindGameObjectWithTag("Player").GetComponentInChildren(typeof(Camera));
             WaveManagerObject.SetActive(false); //Disable Wave Manager To Avoid Null Pointer Exception
             Pause = true;
             PauseMenu.SetActive(true);
@@ -54,11 +52,8 @@ public class PauseTextureontroller : MonoBehaviour
             // player's rotation.
             Vector3 VirtualPos = Player.transform.position;
             VirtualPos.y = 10;
-            ((Camera)
-                PauseMenu.GetComponentInChildren(typeof(Camera))).transform.position = VirtualPos;
-            ((Camera)
-                PauseMenu.GetComponentInChildren(typeof(Camera))).transform.rotation =
-                Player.transform.rotation;
+            PauseMenu.GetComponentInChildren(typeof(Camera)).transform.position = VirtualPos;
+            PauseMenu.GetComponentInChildren(typeof(Camera)).transform.rotation = Player.transform.rotation;
             // Only bullets that exist at this moment are hidden; the Resume button shows these again.
             BulletsRef = GameObject.FindGameObjectsWithTag("Enemybullet");
             for (int a = 0; (a < BulletsRef.Length); a++) BulletsRef[a].SetActive(false);

@@ -26,11 +26,11 @@ public class PlayButtonTextureScriptMainMenu: MonoBehaviour {
 	}
 	
 	public virtual  void  OnMouseDown () {
-		((GUITexture)transform.guiTexture).texture = onClick;
+		guiTexture.texture = onClick;
 	}
 	
 	public virtual void OnMouseUp () {
-		((GUITexture)transform.guiTexture).texture = onNorml;
+		guiTexture.texture = onNorml;
 		StartCoroutine( ActionForButton() );
 	}
 	public virtual  IEnumerator  ActionForButton () {

@@ -20,7 +20,7 @@ public class PlayerHealth : MonoBehaviour {
 	public void Start () {
 		
 		
-		((GUITexture)healthBar.gameObject.GetComponent(typeof(GUITexture))).guiTexture.texture = healthBarList[9];
+		healthBar.guiTexture.texture = healthBarList[9];
 		
 	}
 	public void Update () {
@@ -32,14 +32,14 @@ public class PlayerHealth : MonoBehaviour {
 		}
 		else if(health<=0)
 		{
-			((GUITexture)healthBar.gameObject.GetComponent(typeof(GUITexture))).guiTexture.texture = healthBarList[0];
+			healthBar.guiTexture.texture = healthBarList[0];
 		}
 	}
 	public void ChangeHealthbarImage()
 	{
 		// The tens of health pick the texture: 100 gives index 10, 95 gives 9 and 9 gives 0, so the
 		// array needs eleven entries.
-		((GUITexture)healthBar.gameObject.GetComponent(typeof(GUITexture))).guiTexture.texture = healthBarList[(int)health / 10];
+		healthBar.guiTexture.texture = healthBarList[(int)health / 10];
 		
 		
 	}

@@ -25,8 +25,7 @@ public class RayCastScript : MonoBehaviour
 
     public virtual void Start()
     {
-        EnemyScriptRef =
-            ((EnemyScript) (gameObject.GetComponent(typeof(EnemyScript))));
+        EnemyScriptRef = gameObject.GetComponent<EnemyScript>();
     }
 
     /// <summary>

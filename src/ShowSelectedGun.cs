@@ -35,19 +35,19 @@ public class ShowSelectedGun : MonoBehaviour
         // Only indices 0 to 2 are handled; any other index leaves the last icon showing.
         if (weaponManager.index == 0)
         {
-            GunDisplay.gameObject.GetComponent<GUITexture>().guiTexture.texture = Weapon0;
+            GunDisplay.guiTexture.texture = Weapon0;
             // Width differs per weapon while height and depth stay the same.
-            GunDisplay.gameObject.transform.localScale = new Vector3(0.04573914f, 0.04009885f, 1.590164f);
+            GunDisplay.transform.localScale = new Vector3(0.04573914f, 0.04009885f, 1.590164f);
         }
         else if (weaponManager.index == 1)
         {
-            GunDisplay.gameObject.GetComponent<GUITexture>().guiTexture.texture = Weapon1;
-            GunDisplay.gameObject.transform.localScale = new Vector3(0.06198259f, 0.04009885f, 1.590164f);
+            GunDisplay.guiTexture.texture = Weapon1;
+            GunDisplay.transform.localScale = new Vector3(0.06198259f, 0.04009885f, 1.590164f);
         }
         else if (weaponManager.index == 2)
         {
-            GunDisplay.gameObject.GetComponent<GUITexture>().guiTexture.texture = Weapon2;
-            GunDisplay.gameObject.transform.localScale = new Vector3(0.06051688f, 0.04009885f, 1.590164f);
+            GunDisplay.guiTexture.texture = Weapon2;
+            GunDisplay.transform.localScale = new Vector3(0.06051688f, 0.04009885f, 1.590164f);
         }
     }
     public virtual void Main() { }

@@ -21,8 +21,7 @@ public class TextureButtonControllerLevelScene : MonoBehaviour
 
     public virtual void Start()
     {
-        soundController =
-            ((GameSoundControllerScript) (FindObjectOfType(typeof(GameSoundControllerScript))));
+        soundController = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
         // Level1 is selected on start so the Play button and description begin in a playable
         // state.
         if (ButtonName.Equals("Level1")) {

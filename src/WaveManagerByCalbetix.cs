@@ -45,7 +45,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
     public virtual void Start()
     {
         Timer = Time.time;
-        CameraFader = (FaderCamera)GameObject.FindGameObjectWithTag("CameraFader").GetComponent(typeof(FaderCamera));
+        CameraFader = GameObject.FindGameObjectWithTag("CameraFader").GetComponent<FaderCamera>();
         // CompletedWavesCount indexes both WavesArray and TotalTimeArray; both need at least
         // NoOfArraysOfEnemies entries.
         WavesArray[CompletedWavesCount].SetActive(true);
@@ -73,7 +73,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
                 // Remaining time is the absolute value of elapsed time minus the wave limit.
                 // Example: limit 60, elapsed 45 gives 15 s, shown as "00 : 15"; the overrun also
                 // shows as positive.
-                float t = Mathf.Abs((float)(Time.time - Timer - TotalTimeArray[CompletedWavesCount]));
+                float t = Mathf.Abs(Time.time - Timer - TotalTimeArray[CompletedWavesCount]);
                 Minutes = (int)(t / 60);
                 Seconds = (int)(t % 60);
                 // The time runs out only when both parts reach zero, i.e. the remaining time is
