@@ -131,9 +131,7 @@ public class Enemy : MonoBehaviour {
 	}
 	public IEnumerator FireBullet () {
 		
-		Transform RayPoint = null;
-		
-		RayPoint = gameObject.transform.FindChild ("RayPoint");
+		Transform RayPoint = gameObject.transform.FindChild ("RayPoint");
 		
 		// Spawns one unit toward the player from the RayPoint child, which must exist.
 		Instantiate (bullet,RayPoint.position + (playerPosition.position - RayPoint.position).normalized, RayPoint.rotation);
@@ -201,9 +199,8 @@ public class Enemy : MonoBehaviour {
 		gameObject.GetComponent<Enemy>().enabled = false;
 		gameObject.GetComponent<TankDestroyed>().ChangeMaterial();
 		
-		LookTowards script = null;
 		// Needs TankDestroyed on this object and a LookTowards in its children, or this throws.
-		script = (LookTowards)gameObject.GetComponentInChildren(typeof(LookTowards));
+		LookTowards script = (LookTowards)gameObject.GetComponentInChildren(typeof(LookTowards));
 		script.StopLooking();
 		
 	}

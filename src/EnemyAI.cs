@@ -11,8 +11,7 @@ public class EnemyAI : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		
-		GameObject[] playerObject = null;
-		playerObject = GameObject.FindGameObjectsWithTag("Player");
+		GameObject[] playerObject = GameObject.FindGameObjectsWithTag("Player");
 		// With no object tagged Player there is nothing to chase.
 		if(playerObject.Length == 0) return;
 		GameObject player = playerObject[0];

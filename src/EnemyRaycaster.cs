@@ -47,14 +47,8 @@ public class EnemyRaycaster : MonoBehaviour {
 	}
 	public void MoveRay () {
 		
-		Vector3 dir;
+		Vector3 dir = target.transform.position - transform.position; 
 		
-		dir = target.transform.position - transform.position; 
-		
-		Vector3 forward;  
-		
-		forward = new Vector3(transform.position.x, transform.position.y, transform.position.z);  
-			
 		// Only a Player collider hit within 2000 units on layerMask turns on firing, so blocked
 		// lines of sight leave the previous state in place.
 		if(Physics.Raycast(transform.position,dir,out hitt,2000,layerMask)){

@@ -40,10 +40,9 @@ public class PauseTextureontroller : MonoBehaviour
     {
         if (ButtonName.Equals("Pause")) {
             GameObject.Find("AdMobNorreRixController").SendMessage("AdmobInterShow");
-            float baseTimeScale = 0;
             // Time scale 0 freezes physics and timed updates, but coroutines waiting on
             // WaitForSeconds also stall until Resume sets it back to 1.
-            Time.timeScale = baseTimeScale;
+            Time.timeScale = 0;
             Camera Player = (Camera)GameObject.FindGameObjectWithTag("Player").GetComponentInChildren(typeof(Camera));
             WaveManagerObject.SetActive(false); //Disable Wave Manager To Avoid Null Pointer Exception
             Pause = true;
@@ -56,14 +55,14 @@ public class PauseTextureontroller : MonoBehaviour
             PauseMenu.GetComponentInChildren(typeof(Camera)).transform.rotation = Player.transform.rotation;
             // Only bullets that exist at this moment are hidden; the Resume button shows these again.
             BulletsRef = GameObject.FindGameObjectsWithTag("Enemybullet");
-            for (int a = 0; (a < BulletsRef.Length); a++) BulletsRef[a].SetActive(false);
+            for (int a = 0; a < BulletsRef.Length; a++) BulletsRef[a].SetActive(false);
             ControllsRef.SetActive(false);
         } else if (ButtonName.Equals("Resume")) {
             WaveManagerObject.SetActive(true); //Enable Wave Manager To Again Fire Bullets
 
             Pause = false;
             PauseMenu.SetActive(false);
-            for (int i = 0; (i < BulletsRef.Length); i++) if (BulletsRef[i]) BulletsRef[i].SetActive(true);
+            for (int i = 0; i < BulletsRef.Length; i++) if (BulletsRef[i]) BulletsRef[i].SetActive(true);
             ControllsRef.SetActive(true);
             Time.timeScale = 1;
         } else if (ButtonName.Equals("MainMenu")) {

@@ -60,16 +60,9 @@ public class Radar : MonoBehaviour {
 		setMapLocation();
 		
 	}  
-	/// <summary>
-	/// centerX and centerZ are not used; blips are placed relative to centerObject in drawBlip
-	/// instead.
-	/// </summary>
 	public void OnGUI (){
 		
 		
-		//Display the center of the map according to player's position
-		float centerX = centerObject.transform.position.x * mapScale;
-		float centerZ = centerObject.transform.position.z * mapScale;
 		//Draw the background for the radar
 		GUI.DrawTexture(new Rect(mapCenter.x - mapWidth/2, mapCenter.y - mapHeight/2, mapWidth, mapHeight), radarBG);
 		DrawBlipsForEnemies();
@@ -78,12 +71,8 @@ public class Radar : MonoBehaviour {
 	
 	public void DrawBlipsForEnemies(){
 		
-		GameObject[] _blipObject = null;
-		_blipObject = GameObject.FindGameObjectsWithTag(enemyTag);
-		GameObject[] Friendly = null;
-		Friendly = GameObject.FindGameObjectsWithTag(FriendlyTag);
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
+		GameObject[] _blipObject = GameObject.FindGameObjectsWithTag(enemyTag);
+		GameObject[] Friendly = GameObject.FindGameObjectsWithTag(FriendlyTag);
 		
 		foreach(GameObject _blip in _blipObject)
 		{
@@ -102,9 +91,7 @@ public class Radar : MonoBehaviour {
 		// Friendly units always use the chasing texture.
 		foreach(GameObject _blip in Friendly)
 		{
-			Texture icon = blipChasing;
-			
-			drawBlip( _blip, icon );
+			drawBlip( _blip, blipChasing );
 		}
 	}	
 	

@@ -58,7 +58,7 @@ public class RayCastScript : MonoBehaviour
                     // from that rotation.
                     transform.rotation = Quaternion.Slerp(gameObject.transform.rotation,
                         Quaternion.LookRotation(Target.transform.position - gameObject.transform.position),
-                        ((1) * Time.deltaTime));
+                        Time.deltaTime);
                     RayCastTowardsLookObject();
                     if (HideNSeek) {
                         // DoUpdateRecursion is cleared by HideNSeekEnemy and set again when the
@@ -75,7 +75,7 @@ public class RayCastScript : MonoBehaviour
                     transform.LookAt(Target.transform);
                     transform.rotation = Quaternion.Slerp(gameObject.transform.rotation,
                         Quaternion.LookRotation(Target.transform.position - gameObject.transform.position),
-                        ((1) * Time.deltaTime));
+                        Time.deltaTime);
                     RayCastTowardsLookObject();
                     if (HideNSeek) {
                         if (DoUpdateRecursion) StartCoroutine(HideNSeekEnemy());
@@ -89,7 +89,7 @@ public class RayCastScript : MonoBehaviour
                     transform.LookAt(Target.transform);
                     transform.rotation = Quaternion.Slerp(gameObject.transform.rotation,
                         Quaternion.LookRotation(Target.transform.position - gameObject.transform.position),
-                        ((1) * Time.deltaTime));
+                        Time.deltaTime);
                     RayCastTowardsLookObject();
                     if (HideNSeek) {
                         if (DoUpdateRecursion) StartCoroutine(HideNSeekEnemy());
@@ -108,11 +108,10 @@ public class RayCastScript : MonoBehaviour
         DistanceLowestValue =
             Vector3.Distance(
                 TargetArray[0].transform.position, gameObject.transform.position);
-        int a = 0;
-        for (; (a < TargetArray.Length); a++) {
+        for (int a = 0; a < TargetArray.Length; a++) {
             var i =
                 Vector3.Distance(TargetArray[a].transform.position, gameObject.transform.position);
-            if ((i < DistanceLowestValue)) {
+            if (i < DistanceLowestValue) {
                 DistanceLowestValue = i;
                 Target = TargetArray[a].gameObject;
             } else if (a == 0) Target = TargetArray[0].gameObject;

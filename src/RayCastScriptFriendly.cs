@@ -36,7 +36,7 @@ public class RayCastScriptFriendly : MonoBehaviour
                     transform.LookAt(TargetEnemy.transform);
                     transform.rotation = Quaternion.Slerp(gameObject.transform.rotation,
                         Quaternion.LookRotation(TargetEnemy.transform.position - gameObject.transform.position),
-                        (1) * Time.deltaTime);
+                        Time.deltaTime);
                     RayCastTowardsLookObject();
                     if (HideNSeek) {
                         if (DoUpdateRecursion) StartCoroutine(HideNSeekEnemy());
@@ -58,11 +58,11 @@ public class RayCastScriptFriendly : MonoBehaviour
         LowestDistanceEnemy =
             Vector3.Distance(TargetArrayEnemy[0].transform.position,
                 gameObject.transform.position);
-        for (int a = 0; (a < TargetArrayEnemy.Length); a++) {
+        for (int a = 0; a < TargetArrayEnemy.Length; a++) {
             var DistanceBetween =
                 Vector3.Distance(TargetArrayEnemy[a].transform.position,
                     gameObject.transform.position);
-            if ((DistanceBetween < LowestDistanceEnemy)) {
+            if (DistanceBetween < LowestDistanceEnemy) {
                 LowestDistanceEnemy = DistanceBetween;
                 TargetEnemy = TargetArrayEnemy[a].gameObject;
             } else if (a == 0) TargetEnemy = TargetArrayEnemy[0].gameObject;

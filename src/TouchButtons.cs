@@ -64,17 +64,15 @@ public class TouchButtons : MonoBehaviour
     public virtual void ActionContorlOnLongPress()
     {
         // Fire is ignored until the wave manager reports FadeClear.
-        if ((btn_type == "Fire" && WaveManagerRef.FadeClear))
+        if (btn_type == "Fire" && WaveManagerRef.FadeClear)
         {
             // The first accepted Fire press starts the wave timer; Once then stays false for this
             // button.
             if (Once)
             {
-                {
-                    WaveManagerRef.StartTime = true;
-                    WaveManagerRef.Once = true;
-                    Once = false;
-                }
+                WaveManagerRef.StartTime = true;
+                WaveManagerRef.Once = true;
+                Once = false;
             }
             WeaponScript.firePressed = true;
         }
@@ -89,15 +87,13 @@ public class TouchButtons : MonoBehaviour
     /// </summary>
     public virtual void ActionContorlSinglePress()
     {
-        if ((btn_type == "Fire" && WaveManagerRef.FadeClear))
+        if (btn_type == "Fire" && WaveManagerRef.FadeClear)
         {
             if (Once)
             {
-                {
-                    WaveManagerRef.StartTime = true;
-                    WaveManagerRef.Once = true;
-                    Once = false;
-                }
+                WaveManagerRef.StartTime = true;
+                WaveManagerRef.Once = true;
+                Once = false;
             }
             WeaponScript.firePressed = true;
         }
