@@ -12,16 +12,16 @@ public class AnimationControllerFriendly : MonoBehaviour
     public string AnimCurrentStatus = "Idle";
     [HideInInspector]
     public string AnimationName = "MR_IDLE";
-    int i = 1;
+    int FiringPose = 1;
     private Animation AnimationController;
 
     public virtual void Awake()
     {
 
         AnimationController = GetComponent<Animation>();
-        // The integer Range excludes its maximum, so i is 1 or 2 and fixes this character's firing
-        // pose.
-        i = UnityEngine.Random.Range(1, 3);
+        // The integer Range excludes its maximum, so FiringPose is 1 or 2 and fixes this
+        // character's firing pose.
+        FiringPose = UnityEngine.Random.Range(1, 3);
     }
 
     public virtual void Start()
@@ -40,14 +40,14 @@ public class AnimationControllerFriendly : MonoBehaviour
         else if (AnimCurrentStatus.Equals("Firing"))
         {
             // Pose 1 fires standing; pose 2 fires squatting.
-            if (i == 1)
+            if (FiringPose == 1)
             {
                 // A new rate from 1 to 3 is picked every frame while firing standing.
                 int selectedShootingRate = UnityEngine.Random.Range(1, 4);
                 this.gameObject.SendMessage("SetShootingRate", selectedShootingRate, SendMessageOptions.DontRequireReceiver);
                 this.AnimationController.Play("MR_Fire_standing");
             }
-            else if (i == 2)
+            else if (FiringPose == 2)
             {
                 // The squatting pose always uses rate 1.
                 this.gameObject.SendMessage("SetShootingRate", 1, SendMessageOptions.DontRequireReceiver);

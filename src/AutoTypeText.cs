@@ -29,9 +29,9 @@ public class AutoTypeText : MonoBehaviour
         var letterCount = letters.Length;
         while (index < letterCount)
         {
-            var x = letters[index];
-            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, x);
-            int charCode = x;
+            var letter = letters[index];
+            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, letter);
+            int charCode = letter;
             // Tab (9) and space (32) are added with no delay or sound; "a b" at 0.2 s takes 0.4 s.
             if (charCode == 9 || charCode == 32)
             {

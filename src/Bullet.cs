@@ -91,8 +91,8 @@ public class Bullet : MonoBehaviour
       
                     // A barrel hit also sends 100 damage to the first object tagged TargetEnemy,
                     // wherever it is, when there is one.
-                    GameObject Enemy = GameObject.FindGameObjectWithTag("TargetEnemy");
-                    if (Enemy) Enemy.SendMessageUpwards("HealthDamage", 100, SendMessageOptions.DontRequireReceiver);
+                    GameObject targetEnemy = GameObject.FindGameObjectWithTag("TargetEnemy");
+                    if (targetEnemy) targetEnemy.SendMessageUpwards("HealthDamage", 100, SendMessageOptions.DontRequireReceiver);
                    
                     // When the parent is tagged Destroy, the whole parent goes along with the
                     // barrel.

@@ -43,16 +43,16 @@ public class PauseTextureontroller : MonoBehaviour
             // Time scale 0 freezes physics and timed updates, but coroutines waiting on
             // WaitForSeconds also stall until Resume sets it back to 1.
             Time.timeScale = 0;
-            Camera Player = (Camera)GameObject.FindGameObjectWithTag("Player").GetComponentInChildren(typeof(Camera));
+            Camera PlayerCamera = (Camera)GameObject.FindGameObjectWithTag("Player").GetComponentInChildren(typeof(Camera));
             WaveManagerObject.SetActive(false); //Disable Wave Manager To Avoid Null Pointer Exception
             Pause = true;
             PauseMenu.SetActive(true);
             // The pause camera sits above the player at a fixed height of 10 and copies the
             // player's rotation.
-            Vector3 VirtualPos = Player.transform.position;
+            Vector3 VirtualPos = PlayerCamera.transform.position;
             VirtualPos.y = 10;
             PauseMenu.GetComponentInChildren(typeof(Camera)).transform.position = VirtualPos;
-            PauseMenu.GetComponentInChildren(typeof(Camera)).transform.rotation = Player.transform.rotation;
+            PauseMenu.GetComponentInChildren(typeof(Camera)).transform.rotation = PlayerCamera.transform.rotation;
             // Only bullets that exist at this moment are hidden; the Resume button shows these again.
             BulletsRef = GameObject.FindGameObjectsWithTag("Enemybullet");
             for (int a = 0; a < BulletsRef.Length; a++) BulletsRef[a].SetActive(false);

@@ -109,10 +109,10 @@ public class RayCastScript : MonoBehaviour
             Vector3.Distance(
                 TargetArray[0].transform.position, gameObject.transform.position);
         for (int a = 0; a < TargetArray.Length; a++) {
-            var i =
+            var DistanceBetween =
                 Vector3.Distance(TargetArray[a].transform.position, gameObject.transform.position);
-            if (i < DistanceLowestValue) {
-                DistanceLowestValue = i;
+            if (DistanceBetween < DistanceLowestValue) {
+                DistanceLowestValue = DistanceBetween;
                 Target = TargetArray[a].gameObject;
             } else if (a == 0) Target = TargetArray[0].gameObject;
         }

@@ -11,13 +11,13 @@ public class SecondAutoTypeText : MonoBehaviour
 {
     public float letterPause = 0.2f;
     public AudioClip sound;
-    private string Char;
+    private string word;
 
     public virtual void Start()
     {
         // The text is captured before clearing, so it must be set in the scene; empty text types
         // nothing.
-        this.Char = this.guiText.text;
+        this.word = this.guiText.text;
         this.guiText.text = String.Empty;
         this.StartCoroutine(this.TypeText());
     }
@@ -26,12 +26,12 @@ public class SecondAutoTypeText : MonoBehaviour
     {
 
         var index = 0;
-        var letters = this.Char.ToCharArray();
+        var letters = this.word.ToCharArray();
         var letterCount = letters.Length;
         while (index < letterCount)
         {
-            var x = letters[index];
-            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, x);
+            var letter = letters[index];
+            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, letter);
             // Playing the sound needs an AudioSource on this object.
             if (this.sound)
                 this.audio.PlayOneShot(this.sound);

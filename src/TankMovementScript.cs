@@ -6,7 +6,7 @@ public class TankMovementScript : MonoBehaviour
 {
     public float MoveSpeed = 0;
     public GameObject[] TargetArray;
-    int i = 0;
+    int TargetIndex = 0;
 
     public virtual void Start()
     {
@@ -18,18 +18,18 @@ public class TankMovementScript : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var Dir = (transform.position - TargetArray[i].transform.position);
+        var Dir = (transform.position - TargetArray[TargetIndex].transform.position);
         Debug.Log(Dir);
         if (Dir == new Vector3(0, 0, 0)) {
             // At the last waypoint the index stays put, so the tank stops there.
-            if (i == (TargetArray.Length - 1)) {
-            } else i++;
+            if (TargetIndex == (TargetArray.Length - 1)) {
+            } else TargetIndex++;
 
             return;
         }
 
-        transform.LookAt(TargetArray[i].transform);
-        transform.position = Vector3.MoveTowards(transform.position, TargetArray[i].transform.position,
+        transform.LookAt(TargetArray[TargetIndex].transform);
+        transform.position = Vector3.MoveTowards(transform.position, TargetArray[TargetIndex].transform.position,
             MoveSpeed * Time.deltaTime);
     }
 

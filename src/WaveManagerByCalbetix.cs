@@ -93,14 +93,14 @@ public class WaveManagerByCalbetix : MonoBehaviour
         }
         // Runs even while CallUpdate is false, using the last enemy list; needs Update to have
         // filled EnemiesRef at least once.
-        int tempEnemies = int.Parse(TotalEnemiesText.text) - EnemiesRef.Length;
-        if (tempEnemies <= 0)
+        int killedEnemies = int.Parse(TotalEnemiesText.text) - EnemiesRef.Length;
+        if (killedEnemies <= 0)
         {
             KilledEnemiesText.text = "0";
         }
         else
         {
-            KilledEnemiesText.text = tempEnemies.ToString();
+            KilledEnemiesText.text = killedEnemies.ToString();
         }
         // After the last wave there is no objective left to show.
         if (CompletedWavesCount >= NoOfArraysOfEnemies) return;
