@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -30,7 +29,7 @@ public class AutoTypeText : MonoBehaviour
         while (index < letterCount)
         {
             var letter = letters[index];
-            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, letter);
+            this.guiText.text += letter;
             int charCode = letter;
             // Tab (9) and space (32) are added with no delay or sound; "a b" at 0.2 s takes 0.4 s.
             if (charCode == 9 || charCode == 32)

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -31,7 +30,7 @@ public class SecondAutoTypeText : MonoBehaviour
         while (index < letterCount)
         {
             var letter = letters[index];
-            this.guiText.text = RuntimeServices.op_Addition(this.guiText.text, letter);
+            this.guiText.text += letter;
             // Playing the sound needs an AudioSource on this object.
             if (this.sound)
                 this.audio.PlayOneShot(this.sound);

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Keeps child objects tagged "Enemy" hidden during the intro and shows them once Proceed is
@@ -17,36 +15,24 @@ public class WaveIntro : MonoBehaviour
 
     public virtual void setEnemies(bool val)
     {
-        Transform t;
         // Enumerating a Transform yields its direct children only, so grandchildren are neither
         // checked nor toggled.
-        var enumerator = UnityRuntimeServices.GetEnumerator(this.transform);
-        while (enumerator.MoveNext())
+        foreach (Transform t in this.transform)
         {
-            var i = enumerator.Current;
-            t = (Transform)RuntimeServices.Coerce(i, typeof(Transform));
-
             if (t.gameObject.tag == "Enemy")
             {
                 t.gameObject.SetActive(val);
-                UnityRuntimeServices.Update(enumerator, t);
             }
         }
     }
 
     public virtual void setAllOtherFalse()
     {
-        Transform t;
-        var enumerator = UnityRuntimeServices.GetEnumerator(this.transform);
-        while (enumerator.MoveNext())
+        foreach (Transform t in this.transform)
         {
-            var i = enumerator.Current;
-            t = (Transform)RuntimeServices.Coerce(i, typeof(Transform));
-
             if (t.gameObject.tag != "Enemy")
             {
                 t.gameObject.SetActive(false);
-                UnityRuntimeServices.Update(enumerator, t);
             }
         }
     }
