@@ -27,11 +27,11 @@ public class EnemyMovement : MonoBehaviour
         // height is ignored here.
         if (distance.x <= 0.5f && distance.x >= 0 && distance.z <= 0.5f && distance.z >= 0)
         {
-            distance = new Vector3(0, 0, 0);
+            distance = Vector3.zero;
         }
         // The exact-zero case also holds when MoveTowards lands on the target, since it never
         // overshoots.
-        if (distance == new Vector3(0f, 0f, 0f))
+        if (distance == Vector3.zero)
         {
             gameObject.SendMessage("SetWalking", false, SendMessageOptions.DontRequireReceiver);
             gameObject.SendMessage("SetAnimCurrentStatus", "Idle", SendMessageOptions.DontRequireReceiver);

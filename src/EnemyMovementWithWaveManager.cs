@@ -28,7 +28,7 @@ public class EnemyMovementWithWaveManager : MonoBehaviour
         Vector3 distance = transform.position - TargetSpawnPoint.transform.position;
 
         // MoveTowards never overshoots, so the enemy ends at an exact zero distance.
-        if (distance == new Vector3(0f, 0f, 0f))
+        if (distance == Vector3.zero)
         {
             EnemyStatus = true;
             if (RayPointRef != null)
@@ -38,7 +38,7 @@ public class EnemyMovementWithWaveManager : MonoBehaviour
 
             }
         }
-        else if (distance == new Vector3(0f, 0f, 0f) || EnemyStatus == true)
+        else if (distance == Vector3.zero || EnemyStatus == true)
         {
             if (RayPointRef != null) RayPointRef.SetActive(EnemyStatus);
             LookTowardsRef.enabled = EnemyStatus;

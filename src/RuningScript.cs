@@ -23,8 +23,8 @@ public class RuningScript : MonoBehaviour
         // Arrival counts when both x and z of the offset lie in 0 to 0.5; y is ignored. Example:
         // offset (0.3, 2, 0.4) counts as arrived.
         if (!(Dir.x > .5f) && !(Dir.x < 0) && !(Dir.z > .5f) && !(Dir.z < 0))
-            Dir = new Vector3(0, 0, 0);
-        if (Dir == new Vector3(0, 0, 0)) {
+            Dir = Vector3.zero;
+        if (Dir == Vector3.zero) {
             if (gameObject.tag.Equals("Enemy"))
                 RayCastScriptRefEnemy.enabled = true;
             else if (gameObject.tag.Equals("Friendly"))

@@ -11,7 +11,7 @@ public class SM_destroyThisTimed : MonoBehaviour
 
     public virtual void Start()
     {
-        UnityEngine.Object.Destroy(this.gameObject, this.destroyTime);
+        Destroy(this.gameObject, this.destroyTime);
     }
 
     public virtual void Update()

@@ -20,7 +20,7 @@ public class TankMovementScript : MonoBehaviour
     {
         var Dir = (transform.position - TargetArray[TargetIndex].transform.position);
         Debug.Log(Dir);
-        if (Dir == new Vector3(0, 0, 0)) {
+        if (Dir == Vector3.zero) {
             // At the last waypoint the index stays put, so the tank stops there.
             if (TargetIndex == (TargetArray.Length - 1)) {
             } else TargetIndex++;
