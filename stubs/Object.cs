@@ -154,7 +154,6 @@ namespace UnityEngine
         public Animation animation { get { return owner.animation; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
 
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
         public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 
